@@ -37,25 +37,25 @@ public partial class manage_Common_SystemFinger : CustomerPageAction
             lbPhPath.Text = Request.PhysicalApplicationPath;//站点的物理路径
             lbOperat.Text = Environment.OSVersion.ToString();//操作系统
             lbSystemPath.Text = Environment.SystemDirectory.ToString();//系统目录
-            lbTimeOut.Text = (Server.ScriptTimeout / 1000).ToString() + "秒";//解析超时
+            lbTimeOut.Text = (Server.ScriptTimeout).ToString() + "秒";//解析超时
             lbLan.Text = System.Globalization.CultureInfo.InstalledUICulture.EnglishName;//系统语言
             lbAspnetVer.Text = Environment.Version.Major + "." + Environment.Version.Minor + "." + Environment.Version.Build + "." + Environment.Version.Revision;//.net版本
             lbCurrentTime.Text = DateTime.Now.ToString();//系统当前时间
             // If the "IE" value is absent, the text "未检测到" is shown.
             RegistryKey trKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Version Vector");
             lbIEVer.Text = trKey.GetValue("IE", "未检测到").ToString();//IE版本
-            lbServerLastStartToNow.Text = (Environment.TickCount / 1000 / 3600).ToString() + "分钟";//服务器上次启动至今
+            lbServerLastStartToNow.Text = (Environment.TickCount / 1000 / 60).ToString() + "分钟";//服务器上次启动至今
 
             //逻辑盘
             string[] LogicDriverVer = Directory.GetLogicalDrives();
-            for (int i = 0; i < Directory.GetLogicalDrives().Length - 1; i++)
+            for (int i = 0; i < Directory.GetLogicalDrives().Length; i++)
             {
                 lbLogicDriver.Text += LogicDriverVer[i].ToString();
             }
 
             lbCpuNum.Text = Environment.GetEnvironmentVariable("NUMBER_OF_PROCESSORS").ToString(); ;//cpu个数
             lbCpuType.Text = Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER").ToString();//cpu类型
-            lbMemory.Text = (Environment.WorkingSet / 1024).ToString() + "M";
+            lbMemory.Text = (Environment.WorkingSet / 1048576).ToString() + "M";
             // Passing false reads the managed heap size without forcing a collection. Dividing by
             // 1048576 turns bytes into megabytes, e.g. 3145728 becomes "3.00".
             lbMemoryPro.Text = (GC.GetTotalMemory(false) / 1048576.0).ToString("N2") + "M";//程序占用内存
