@@ -37,6 +37,10 @@ public partial class manage_Common_NodeList : CustomerPageAction
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Request.QueryString["type"] != null)
+        {
+            ShowType = Request.QueryString["type"].ToString();
+        }
         // Tree mode needs both nid and type. ModelID is looked at only when either of them is
         // missing.
         if (Request.QueryString["nid"] != null && Request.QueryString["type"] != null)
@@ -49,10 +53,6 @@ public partial class manage_Common_NodeList : CustomerPageAction
             // This reads the view state value that was written on the line above, so the order of
             // these two steps matters.
             BaseNoedID = bn.GetContrarily(DataConverter.CLng(this.ViewState["nid"].ToString()), 0);
-            if (Request.QueryString["type"] != null)
-            {
-                ShowType = Request.QueryString["type"].ToString();
-            }
 
             // The root node has value "0" and no checkbox. Clicking it expands the tree instead of
             // selecting it.
@@ -89,16 +89,14 @@ public partial class manage_Common_NodeList : CustomerPageAction
     {
         TreeNode Node;
         DataSet ds = bn.GetNodeListContainByParentIDXML(ParentID);
-        string dis = @"disabled=""disabled"" ";
         string tt = "";
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
+            string dis = @"disabled=""disabled"" ";
             M_Node noded = bn.GetNodeXML(DataConverter.CLng(dr["NodeID"].ToString()));
             if (!string.IsNullOrEmpty(noded.ContentModel))
             {
-                // Only the last model id in the list decides dis. The checkbox is enabled when
-                // that model has ModelType 1. When ContentModel is empty, dis keeps the value it
-                // had for the previous row.
+                // The checkbox is enabled when any of the node's models has ModelType 1.
                 string[] modelids = noded.ContentModel.Split(',');
                 for (int i = 0; i < modelids.Length; i++)
                 {
@@ -106,7 +104,6 @@ public partial class manage_Common_NodeList : CustomerPageAction
                     {
                         dis = "";
                     }
-                    else { dis = @"disabled=""disabled""  "; }
                 }
 
             }
@@ -181,11 +178,11 @@ public partial class manage_Common_NodeList : CustomerPageAction
         string tt = "";
         // The node named by nid is shown checked and disabled, so it stays selected and cannot be
         // cleared.
-        if (NodeID == this.ViewState["nid"].ToString())
+        if (NodeID == NoedID.ToString())
         {
             dis = @"disabled=""disabled""  ";
         }
-        if (NodeID == this.ViewState["nid"].ToString())
+        if (NodeID == NoedID.ToString())
         {
             tt = " checked=\"checked\"";
         }
