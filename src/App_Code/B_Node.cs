@@ -57,11 +57,14 @@ namespace EvreTix.BLL
         public M_Node GetNodeXML(int NodeID)
         {
             M_Node node = new M_Node();
-            foreach (DataRow dr in Select(dr => DataConverter.CLng(dr["NodeID"]) == NodeID).Rows)
+            foreach (DataRow dr in nodes.Rows)
             {
-                node.NodeName = dr["NodeName"].ToString();
-                node.ParentID = DataConverter.CLng(dr["ParentID"]);
-                node.ContentModel = dr["ContentModel"].ToString();
+                if (DataConverter.CLng(dr["NodeID"]) == NodeID)
+                {
+                    node.NodeName = dr["NodeName"].ToString();
+                    node.ParentID = DataConverter.CLng(dr["ParentID"]);
+                    node.ContentModel = dr["ContentModel"].ToString();
+                }
             }
             return node;
         }
