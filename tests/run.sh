@@ -6,10 +6,9 @@ while (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null || (echo > /dev/tcp/127.0.0.
   port=$((port + 2))
 done
 site="http://127.0.0.1:$port"
-log=$(mktemp)
-PORT=$port ./start.sh > "$log" 2>&1 &
+PORT=$port ./start.sh &
 pid=$!
-trap 'kill $pid; wait $pid; rm -f "$log"' EXIT
+trap 'kill $pid; wait $pid' EXIT
 # The first request compiles App_Code and the page: wait for a reply from Mono, not from nginx alone.
 for i in $(seq 60); do
   code=$(curl -s -m 120 -o /dev/null -w '%{http_code}' "$site/SystemFinger.aspx")
