@@ -6,7 +6,7 @@ root=$(cd "$(dirname "$0")" && pwd)
 PORT=${PORT:-8080}
 fcgi=$((PORT + 1))
 # What Windows would give the server overview page: the registry (a stand-in folder) and two variables.
-export MONO_REGISTRY_PATH="$root/stubs/registry" NUMBER_OF_PROCESSORS=$(nproc) PROCESSOR_IDENTIFIER=$(uname -m)
+export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$root/stubs/registry}" NUMBER_OF_PROCESSORS=$(nproc) PROCESSOR_IDENTIFIER=$(uname -m)
 conf=$(mktemp -d)
 # ASP.NET compiles into $TMPDIR: each instance its own, so a second one (the tests) leaves this one whole.
 export TMPDIR="$conf"

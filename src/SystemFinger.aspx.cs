@@ -41,9 +41,11 @@ public partial class manage_Common_SystemFinger : CustomerPageAction
             lbLan.Text = System.Globalization.CultureInfo.InstalledUICulture.EnglishName;//系统语言
             lbAspnetVer.Text = Environment.Version.Major + "." + Environment.Version.Minor + "." + Environment.Version.Build + "." + Environment.Version.Revision;//.net版本
             lbCurrentTime.Text = DateTime.Now.ToString();//系统当前时间
-            // If the "IE" value is absent, the text "未检测到" is shown.
-            RegistryKey trKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Version Vector");
-            lbIEVer.Text = trKey.GetValue("IE", "未检测到").ToString();//IE版本
+            // If the key or its "IE" value is absent, the text "未检测到" is shown.
+            using (RegistryKey trKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Version Vector"))
+            {
+                lbIEVer.Text = trKey == null ? "未检测到" : trKey.GetValue("IE", "未检测到").ToString();//IE版本
+            }
             lbServerLastStartToNow.Text = (Environment.TickCount / 1000 / 60).ToString() + "分钟";//服务器上次启动至今
 
             //逻辑盘

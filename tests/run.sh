@@ -6,9 +6,11 @@ while (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null || (echo > /dev/tcp/127.0.0.
   port=$((port + 2))
 done
 site="http://127.0.0.1:$port"
-PORT=$port ./start.sh &
+# An empty registry: a Windows without the Internet Explorer key.
+reg=$(mktemp -d)
+PORT=$port MONO_REGISTRY_PATH=$reg ./start.sh &
 pid=$!
-trap 'kill $pid; wait $pid' EXIT
+trap 'kill $pid; wait $pid; rm -rf "$reg"' EXIT
 # The first request compiles App_Code and the page: wait for a reply from Mono, not from nginx alone.
 for i in $(seq 60); do
   code=$(curl -s -m 120 -o /dev/null -w '%{http_code}' "$site/SystemFinger.aspx")
@@ -41,6 +43,7 @@ up=$(($(cut -d. -f1 /proc/uptime) / 60))
 check "server overview from a link" /SystemFinger.aspx -H "Referer: $site/" -- \
   "lbPort\">$port<" "lbCpuNum\">$(nproc)<" 'lbTimeOut">[1-9][0-9]*秒<' 'lbLogicDriver">/' \
   "lbServerLastStartToNow\">($up|$((up + 1)))分钟<" \
+  'lbIEVer">未检测到<' \
   '<ol class="breadcrumb"><li>.*I/Main.aspx.*<a href=.SystemFinger.aspx.>服务器信息总览</a></li><li><a href=./manage/Help.aspx\?id=72'
 check "server overview without a referrer" /SystemFinger.aspx -- \
   '错误的Url或非法的请求' '!lbPort' '!breadcrumb'
