@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using EvreTix.BLL;
 using System.IO;
 using System.Diagnostics;
@@ -22,7 +21,7 @@ public partial class manage_Common_SystemFinger : CustomerPageAction
             // UrlReferrer. Reading it then throws, and the error message is written instead.
             try
             {
-                string aa = Request.UrlReferrer.AbsoluteUri.ToString();
+                string referrer = Request.UrlReferrer.AbsoluteUri;
             }
             catch (System.NullReferenceException)
             {
@@ -30,7 +29,7 @@ public partial class manage_Common_SystemFinger : CustomerPageAction
                 EvreTix.Common.function.WriteErrMsg("<li>错误的Url或非法的请求！</li>", "");
             }
             lbServerName.Text = "http://" + System.Web.HttpContext.Current.Request.Url.Host + System.Web.HttpContext.Current.Request.ApplicationPath;
-            lbIp.Text = Request.ServerVariables["LOCAl_ADDR"];
+            lbIp.Text = Request.ServerVariables["LOCAL_ADDR"];
             lbDomain.Text = Request.ServerVariables["SERVER_NAME"].ToString();//站点域
             lbPort.Text = Request.ServerVariables["Server_Port"].ToString();//服务器端口
             lbIISVer.Text = Request.ServerVariables["Server_SoftWare"].ToString();//IIS版本
@@ -42,20 +41,20 @@ public partial class manage_Common_SystemFinger : CustomerPageAction
             lbAspnetVer.Text = Environment.Version.Major + "." + Environment.Version.Minor + "." + Environment.Version.Build + "." + Environment.Version.Revision;//.net版本
             lbCurrentTime.Text = DateTime.Now.ToString();//系统当前时间
             // If the key or its "IE" value is absent, the text "未检测到" is shown.
-            using (RegistryKey trKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Version Vector"))
+            using (RegistryKey ieKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Version Vector"))
             {
-                lbIEVer.Text = trKey == null ? "未检测到" : trKey.GetValue("IE", "未检测到").ToString();//IE版本
+                lbIEVer.Text = ieKey == null ? "未检测到" : ieKey.GetValue("IE", "未检测到").ToString();//IE版本
             }
             lbServerLastStartToNow.Text = (Environment.TickCount / 1000 / 60).ToString() + "分钟";//服务器上次启动至今
 
             //逻辑盘
-            string[] LogicDriverVer = Directory.GetLogicalDrives();
-            for (int i = 0; i < Directory.GetLogicalDrives().Length; i++)
+            string[] LogicDrivers = Directory.GetLogicalDrives();
+            for (int i = 0; i < LogicDrivers.Length; i++)
             {
-                lbLogicDriver.Text += LogicDriverVer[i].ToString();
+                lbLogicDriver.Text += LogicDrivers[i];
             }
 
-            lbCpuNum.Text = Environment.GetEnvironmentVariable("NUMBER_OF_PROCESSORS").ToString(); ;//cpu个数
+            lbCpuNum.Text = Environment.GetEnvironmentVariable("NUMBER_OF_PROCESSORS").ToString();//cpu个数
             lbCpuType.Text = Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER").ToString();//cpu类型
             lbMemory.Text = (Environment.WorkingSet / 1048576).ToString() + "M";
             // Passing false reads the managed heap size without forcing a collection. Dividing by
