@@ -19,12 +19,12 @@ public partial class manage_Common_NodeList : CustomerPageAction
     /// This value is kept in view state so it survives postbacks. It reads as 0 when nothing has
     /// been stored yet.
     /// </summary>
-    private int NoedID
+    private int SelectedNodeID
     {
         get { if (this.ViewState["nid"] != null) { return DataConverter.CLng(this.ViewState["nid"].ToString()); } else { return 0; } }
         set { this.ViewState["nid"] = value; }
     }
-    private int BaseNoedID
+    private int BaseNodeID
     {
         get { if (this.ViewState["bnid"] != null) { return DataConverter.CLng(this.ViewState["bnid"].ToString()); } else { return 0; } }
         set { this.ViewState["bnid"] = value; }
@@ -49,10 +49,10 @@ public partial class manage_Common_NodeList : CustomerPageAction
             string nodeid = Request.QueryString["nid"].ToString();
             // nid may hold a comma-separated list. Only the first entry is used.
             string[] noid = nodeid.Split(',');
-            NoedID = DataConverter.CLng(noid[0]);
+            SelectedNodeID = DataConverter.CLng(noid[0]);
             // This reads the view state value that was written on the line above, so the order of
             // these two steps matters.
-            BaseNoedID = bn.GetContrarily(DataConverter.CLng(this.ViewState["nid"].ToString()), 0);
+            BaseNodeID = bn.GetContrarily(DataConverter.CLng(this.ViewState["nid"].ToString()), 0);
 
             // The root node has value "0" and no checkbox. Clicking it expands the tree instead of
             // selecting it.
@@ -178,11 +178,11 @@ public partial class manage_Common_NodeList : CustomerPageAction
         string tt = "";
         // The node named by nid is shown checked and disabled, so it stays selected and cannot be
         // cleared.
-        if (NodeID == NoedID.ToString())
+        if (NodeID == SelectedNodeID.ToString())
         {
             dis = @"disabled=""disabled""  ";
         }
-        if (NodeID == NoedID.ToString())
+        if (NodeID == SelectedNodeID.ToString())
         {
             tt = " checked=\"checked\"";
         }
